@@ -15,6 +15,8 @@ public static class Scenes
 	{
 		Engine.Scenes ["MainMenu"] = MainMenu;
 		Engine.Scenes ["ModeSelection"] = ModeSelection;
+		Engine.Scenes ["LevelSelection"] = LevelSelection;
+		Engine.Scenes ["Garage"] = Garage;
 	}
 
 	static GameObject Go (string name, GameObject parent = null, bool active = true)
@@ -110,6 +112,64 @@ public static class Scenes
 		modes.NextB = Click ("Next", null, modes.NEXTClick).gameObject;
 		modes.PlayB = Click ("Play", null, modes.PLAYClick).gameObject;
 		Click ("Back", null, modes.BACKClick);
+	}
+
+	static void LevelSelection ()
+	{
+		SoundController sound = SoundMaster ();
+		LSController levels = Add<LSController> (Go ("LSController"));
+		levels.SoundMaster = sound;
+		levels.Loading = Go ("Loading");
+		levels.levelTxt = Add<Image> (Go ("LevelTitle"));
+		levels.lockimage = Go ("Lock");
+		levels.Levels = new GameObject [5];
+		levels.LevelsAnimImages = new GameObject [5];
+		for (int i = 0; i < 5; i++) {
+			int number = i;
+			GameObject level = levels.Levels [i] = Click ("Level" + (i + 1), null, () => levels.LevelBPressed (number)).gameObject;
+			Go ("Selected", level);
+			Label ("Label", level).text = (i + 1).ToString ();
+			Go ("Locked", level);
+			Go ("Completed", level);
+			levels.LevelsAnimImages [i] = Go ("Level" + (i + 1) + "Anim");
+		}
+		levels.LockDialog = Go ("LockDialog");
+		Click ("OK", levels.LockDialog, levels.OkUnlockDialog);
+		Click ("Play", null, levels.PlayClick);
+		Click ("Back", null, levels.BackClick);
+	}
+
+	static void Garage ()
+	{
+		SoundMaster ();
+		Go ("Loading", null, false);
+		PlaneSelection garage = Add<PlaneSelection> (Go ("PlaneSelection"));
+		int[] prices = { 0, 1000, 2500 };
+		var planes = new GameObject [3];
+		for (int i = 0; i < 3; i++) {
+			planes [i] = Go ("Plane" + (i + 1));
+			VehicleLockController vehicle = Add<VehicleLockController> (planes [i]);
+			vehicle.prefix = "Plane";
+			vehicle.id = i;
+			vehicle.price = prices [i];
+			vehicle.LockIcon = Go ("Lock" + (i + 1), planes [i]);
+			vehicle.ItemPriceText = Label ("Price" + (i + 1), vehicle.LockIcon);
+			Click ("Buy", vehicle.LockIcon, garage.purchasePlane);
+		}
+		Set (garage, "planes", planes);
+		Set (garage, "nextButton", Click ("Next", null, garage.nextButtonPressed).gameObject);
+		Set (garage, "prevButton", Click ("Prev", null, garage.prevButtonPressed).gameObject);
+		GameObject sure = Go ("AreYouSure", null, false);
+		Click ("Yes", sure, garage.yesPressed);
+		Click ("No", sure, garage.noPressed);
+		Set (garage, "areYouSureScreen", sure);
+		GameObject poor = Go ("NotEnoughCoins", null, false);
+		Click ("OK", poor, garage.okPressed);
+		Set (garage, "notEnoughCoinsScreen", poor);
+		Set (garage, "blackOut", Go ("BlackOut", null, false));
+		Set (garage, "coins", Label ("Coins", null));
+		Click ("Back", null, garage.backButtonPressed);
+		Click ("Play", null, garage.playButtonPressed);
 	}
 
 	// A UI object's transform is a RectTransform.
