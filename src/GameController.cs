@@ -582,10 +582,12 @@ public class GameController : MonoBehaviour
 
 	/// <summary>
 	/// Can be reached from the 15 s invoke, from SkipButton, or from LandingAnimation. Each call
-	/// unlocks one more level and adds 1000 coins, so repeated calls add repeated rewards.
+	/// unlocks one more level and adds 1000 coins; it cancels the pending 15 s invoke, so the
+	/// landing's own completion does not pay a second time.
 	/// </summary>
 	public void GameCompleted ()
 	{
+		CancelInvoke ("GameCompleted");
 		Time.timeScale = 1;
 
 		isLandingPassengers = false;
