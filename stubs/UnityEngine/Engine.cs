@@ -256,17 +256,17 @@ namespace UnityEngine
 			if (plane == null)
 				return "there is no plane";
 			Vector3 from = plane.transform.position;
-			for (float t = 0; t < seconds;) {
+			for (double t = 0; t < seconds;) {
 				if (Time.timeScale < 0.01f)
 					return "time is stopped";
 				if (plane == null)
 					return "the plane is gone";
 				t += Step * Time.timeScale;
-				if (t > seconds - 1e-3f)
+				if (t > seconds - 1e-3)
 					t = seconds;
 				if ((to - from).magnitude > 0)
 					plane.transform.rotation = Quaternion.LookRotation (to - from);
-				plane.transform.position = Vector3.Lerp (from, to, t / seconds);
+				plane.transform.position = Vector3.Lerp (from, to, (float)(t / seconds));
 				Frame ();
 			}
 			return null;
