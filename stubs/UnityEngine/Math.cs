@@ -19,7 +19,6 @@ namespace UnityEngine
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator - (Vector3 a) => new Vector3 (-a.x, -a.y, -a.z);
 		public static Vector3 operator * (Vector3 a, float f) => new Vector3 (a.x * f, a.y * f, a.z * f);
 		public static Vector3 operator * (float f, Vector3 a) => a * f;
 
@@ -112,7 +111,6 @@ namespace UnityEngine
 		public static float Cos (float f) => (float)Math.Cos (f);
 		public static float Abs (float f) => Math.Abs (f);
 		public static float Max (float a, float b) => Math.Max (a, b);
-		public static float Min (float a, float b) => Math.Min (a, b);
 		public static float Clamp01 (float t) => Math.Clamp (t, 0, 1);
 		public static float Repeat (float t, float length) => t - (float)Math.Floor (t / length) * length;
 		public static float Lerp (float a, float b, float t) => a + (b - a) * Clamp01 (t);
