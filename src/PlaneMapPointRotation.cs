@@ -8,8 +8,7 @@ public class PlaneMapPointRotation : MonoBehaviour {
 
 	void Update () 
 	{
-		// Raw quaternion components, not Euler angles, are set here; x is fixed at 90 before Unity
-		// normalises it.
-		transform.localRotation = new Quaternion (90, transform.rotation.y, transform.rotation.z, transform.rotation.w);
+		// Tilts the marker 90 degrees about x and keeps the world rotation's y and z angles.
+		transform.localRotation = Quaternion.Euler (90, transform.eulerAngles.y, transform.eulerAngles.z);
 	}
 }

@@ -23,6 +23,7 @@ public class PlaneSelection : MonoBehaviour {
 		updateCoins();
 
 		currentIndex = 0;
+		PlayerPrefs.SetInt("SelectedPlane", currentIndex);
 
 		for(int i = 0; i < planes.Length; i++)
 			planes[i].SetActive(false);

@@ -114,7 +114,9 @@ public class GarageTests
 		Assert.False (Play.Active ("Lock2"));
 		Play.Click ("Back");
 		Assert.Equal ("MainMenu", Engine.Scene);
-		Engine.Start ("Garage");
+		Play.Click ("Garage");
+		Assert.True (Play.Active ("Plane1"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("SelectedPlane"));
 		Play.Click ("Play");
 		Assert.Equal ("ModeSelection", Engine.Scene);
 	}
