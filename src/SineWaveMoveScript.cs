@@ -14,6 +14,6 @@ public class SineWaveMoveScript : MonoBehaviour
 	void Update () 
 	{
 		// Writing a Vector2 sets z to 0, so any starting depth is lost.
-		transform.position = new Vector2 (transform.position.x, originalY + ((float)Mathf.Sin (Time.time) * floatStrength));
+		transform.position = new Vector2 (transform.position.x, originalY + (Mathf.Sin (Time.time) * floatStrength));
 	}
 }
