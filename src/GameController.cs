@@ -168,9 +168,9 @@ public class GameController : MonoBehaviour
 		int planeNo = PlayerPrefs.GetInt ("SelectedPlane", 0);
 
 		for (int i = 0; i < planeBody.Length; i++) {
-			foreach (Material material2 in planeBody[i].GetComponent<Renderer> ().materials) {
-				if (material2.name.Contains ("a380_01")) {
-					material2.mainTexture = textures [planeNo];
+			foreach (Material material in planeBody[i].GetComponent<Renderer> ().materials) {
+				if (material.name.Contains ("a380_01")) {
+					material.mainTexture = textures [planeNo];
 				
 				}
 			}
