@@ -40,7 +40,7 @@ public class MSController : MonoBehaviour
 		RefreshSelection(2);
 	}
 
-	void RefreshSelection(int x)
+	void RefreshSelection(int modeNum)
 	{
 		// Sound on click
 		if(SoundMaster.ButtonAudioSource)
@@ -49,7 +49,7 @@ public class MSController : MonoBehaviour
 		}
 
 		// The choice is written to PlayerPrefs at once, so the next scene reads it from there.
-		PlayerPrefs.SetInt("ModeNum",x);
+		PlayerPrefs.SetInt("ModeNum",modeNum);
 		selNum = PlayerPrefs.GetInt("ModeNum");
 
 		// modeSelImages is indexed by mode number: 0 challenge, 1 free, 2 kids.
